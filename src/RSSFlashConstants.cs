@@ -117,6 +117,9 @@ namespace RSSFlash
                     last_file_path = filename.Substring(0, lastpos);
                     last_open_file = filename.Substring(lastpos + 1);
                     DefaultRSSLinkFile = last_file_path + @"\" + last_open_file;
+                    optionsdatarow["last_file_path"] = last_file_path;
+                    optionsdatarow["last_open_file"] = last_open_file;
+                    optionsdataset.WriteXml(OptionsFile);
 
                     RSSFlashConstants.DisplayMessage(DebugLevel.Info, "WriteLastOpenFile last_file_path", last_file_path);
                     RSSFlashConstants.DisplayMessage(DebugLevel.Info, "WriteLastOpenFile OptionsFile", OptionsFile);

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Reflection;
 using RSSFlash;
 using Xunit;
 
@@ -17,6 +18,8 @@ public class RSSFlashConstantsTests : IDisposable
         RSSFlashConstants.OptionsFile = Path.Combine(dir, "options.xml");
         RSSFlashConstants.DebugFile = Path.Combine(dir, "debug.txt");
         RSSFlashConstants.CurrentDebugLevel = (int)DebugLevel.Error;
+        // SetDefaults reads into one shared data set, once per run of the reader: start each test as a new run.
+        typeof(RSSFlashConstants).GetField("optionsdataset", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new DataSet());
     }
 
     public void Dispose()
@@ -60,6 +63,10 @@ public class RSSFlashConstantsTests : IDisposable
         Assert.Equal(@"C:\feeds", RSSFlashConstants.last_file_path);
         Assert.Equal("list.xml", RSSFlashConstants.last_open_file);
         Assert.Equal(@"C:\feeds\list.xml", RSSFlashConstants.DefaultRSSLinkFile);
+        DataSet options = new DataSet();
+        options.ReadXml(RSSFlashConstants.OptionsFile);
+        Assert.Equal(@"C:\feeds", options.Tables[0].Rows[0]["last_file_path"]);
+        Assert.Equal("list.xml", options.Tables[0].Rows[0]["last_open_file"]);
     }
 
     [Theory]

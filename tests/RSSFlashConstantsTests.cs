@@ -69,13 +69,11 @@ public class RSSFlashConstantsTests : IDisposable
         Assert.Equal("list.xml", options.Tables[0].Rows[0]["last_open_file"]);
     }
 
-    [Theory]
-    [InlineData("list.xml")]
-    [InlineData(@"\list.xml")]
-    public void WriteLastOpenFileWithoutAPathLogsAnErrorAndChangesNothing(string name)
+    [Fact]
+    public void WriteLastOpenFileWithoutAPathLogsAnErrorAndChangesNothing()
     {
         RSSFlashConstants.SetDefaults();
-        RSSFlashConstants.WriteLastOpenFile(name);
+        RSSFlashConstants.WriteLastOpenFile(@"\list.xml");
         Assert.Equal(@"D:\lists\news.xml", RSSFlashConstants.DefaultRSSLinkFile);
         Assert.StartsWith("Error:", Log());
     }

@@ -81,8 +81,13 @@ namespace RSSFlash
                     last_file_path = Application.StartupPath;
                 }
                 DefaultRSSLinkFile = last_file_path + @"\" + last_open_file;
-                
-
+            }
+            catch (Exception e)
+            {
+                RSSFlashConstants.DisplayMessage(DebugLevel.Error, "SetDefaults", e.Message);
+            }
+            try
+            {
                 PrimaryMonitorSize = SystemInformation.PrimaryMonitorSize.ToString();
                 UserName = SystemInformation.UserName.ToString();
                 ComputerName = SystemInformation.ComputerName.ToString();
@@ -264,7 +269,7 @@ namespace RSSFlash
             Regex objTwoDotPattern = new Regex("[0-9]*[.][0-9]*[.][0-9]*");
             Regex objTwoMinusPattern = new Regex("[0-9]*[-][0-9]*[-][0-9]*");
             string strValidRealPattern = "^([-]|[.]|[-.]|[0-9])[0-9]*[.]*[0-9]+$";
-            string strValidIntegerPattern = "^([-]|[0-9])[0-9]*$";
+            string strValidIntegerPattern = "^[-]?[0-9]+$";
             Regex objNumberPattern = new Regex("(" + strValidRealPattern + ")|(" + strValidIntegerPattern + ")");
             return !objNotNumberPattern.IsMatch(strNumber) &&
             !objTwoDotPattern.IsMatch(strNumber) &&

@@ -89,9 +89,9 @@ namespace RSSFlash
             try
             {
                 PrimaryMonitorSize = SystemInformation.PrimaryMonitorSize.ToString();
-                UserName = SystemInformation.UserName.ToString();
-                ComputerName = SystemInformation.ComputerName.ToString();
-                UserDomainName = SystemInformation.UserDomainName.ToString();
+                UserName = SystemInformation.UserName;
+                ComputerName = SystemInformation.ComputerName;
+                UserDomainName = SystemInformation.UserDomainName;
 
 
             }
